@@ -8,12 +8,8 @@ namespace data
 	using global::kairo.unity.graph;
 	using global::main;
 	using global::system.friend;
-	using global::system.param;
 	using global::game;
 	using global::java.util;
-	using global::system.maintask;
-	using global::system.mapobj.petit;
-	using global::system.mapobj;
 	using global::system;
 	
 	/// <summary>

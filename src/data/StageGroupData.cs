@@ -10,10 +10,6 @@ namespace data
 	using global::game;
 	using global::main;
 	using global::system.friend;
-	using global::system.param;
-	using global::system.maintask;
-	using global::system.mapobj.petit;
-	using global::system.mapobj;
 	using global::system;
 	
 	/// <summary>

@@ -6,10 +6,6 @@ namespace data
 	using global::java.lang;
 	using global::kairo.unity.util;
 	using global::main;
-	using global::system.param;
-	using global::system.maintask;
-	using global::system.mapobj.petit;
-	using global::system.mapobj;
 	using global::system;
 	
 	/// <summary>

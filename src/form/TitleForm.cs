@@ -471,13 +471,13 @@ namespace form
 						resTitle_.seb[RESTITLE_SEB_BUTTON].DrawFrame(g, view_.GetGameWidth() / 2 - r[2] / 2, view_.GetGameHeight() - 82,
 											resTitle_.img, 0, -1);
 						if (th_ == null)
-							surface.GameView.AddTouch(g, 0, 0, 0, view_.GetGameWidth(), view_.GetGameHeight());
+							GameView.AddTouch(g, 0, 0, 0, view_.GetGameWidth(), view_.GetGameHeight());
 					}	
 				}
 				else
 				{
 					if (th_ == null)
-						surface.GameView.AddTouch(2);
+						GameView.AddTouch(2);
 				}
 
 				if (Config.DEBUG && Config.SHOW_DEBUG && !formMan_.IsCapturing())

@@ -1,10 +1,10 @@
 namespace main {
 using System;
 using java.util;
-using bririlin.unity.io;
-using bririlin.unity.util;
-using bririlin.unity.ui;
-using bririlin.common.cfg;
+using kairo.unity.io;
+using kairo.unity.util;
+using kairo.unity.ui;
+using kairo.common.cfg;
 using game;
 using data;
 using system;
