@@ -1,0 +1,10 @@
+namespace data
+{
+	public class ClothData : RowData
+	{
+		public ClothData(int id, string src)
+		{
+			Load(src);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace data
+{
+	public class MapData : RowData
+	{
+		public MapData(int id, string src)
+		{
+			Load(src);
+		}
+	}
+}

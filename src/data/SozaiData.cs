@@ -1,0 +1,10 @@
+namespace data
+{
+	public class SozaiData : RowData
+	{
+		public SozaiData(int id, string src)
+		{
+			Load(src);
+		}
+	}
+}
