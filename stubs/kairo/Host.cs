@@ -21,6 +21,8 @@ public class Host {
 
     public static void Run(FormBase boot) {
         var host = new Host(boot);
+        // The engine runs its first frame at launch, before any input.
+        host.Frames(0, 1);
         string line;
         while (!host.ended_ && (line = Console.ReadLine()) != null) {
             if (line.Trim().Length > 0) {

@@ -80,6 +80,7 @@ namespace Game.Tests
             app.battleHumans_.AddElement(new StageHuman(new Human(8)));
             app.battleResidents_.AddElement(fighter);
             app.currentStage_ = FirstStage(app);
+            app.currentStage_.clear_ = 2;
             app.stageMap_ = new StageMap(human);
             app.stageMap_.LoadMap();
             app.kichiEquips_[1] = null;
@@ -99,8 +100,10 @@ namespace Game.Tests
             app.LoadGame(0);
             Assert.Equal(0, app.currentSaveSlot_);
             Assert.Equal(4321, app.GetMoney());
-            Assert.Same(app.equips_.ElementAt(1), app.robotEquip_);
-            Assert.Same(app.equips_.ElementAt(0), app.humans_.ElementAt(0).equip_[1]);
+            int n = app.equips_.Size();
+            Assert.Same(app.equips_.ElementAt(n - 1), app.robotEquip_);
+            Assert.Equal(2, app.robotEquip_.level_);
+            Assert.Same(app.equips_.ElementAt(n - 2), app.humans_.ElementAt(0).equip_[1]);
             Assert.Same(app.battleHumans_.ElementAt(0), app.battleResidents_.ElementAt(0));
             Assert.Same(app.humans_.ElementAt(0), app.editResidents_[0].ElementAt(0));
             Assert.Null(app.kichiEquips_[1]);
