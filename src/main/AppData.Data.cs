@@ -94,15 +94,7 @@ public partial class AppData {
         return Math.Max(min, Math.Min(value, max));
     }
 
-    public static long Clamp(long value, long min, long max) {
-        return Math.Max(min, Math.Min(value, max));
-    }
-
     public static int ClampMin(int value, int min) {
-        return Math.Max(value, min);
-    }
-
-    public static long ClampMin(long value, long min) {
         return Math.Max(value, min);
     }
 

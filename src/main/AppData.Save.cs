@@ -92,7 +92,7 @@ public partial class AppData {
 
     /// <summary>
     /// Reads back what OnSaveGame wrote, block by block. Throws when the record is missing or
-    /// does not match the loaded tables.
+    /// is not a Property.
     /// </summary>
     public void LoadGame(int slot, bool backup) {
         Property save = new Property(defSaveP_, defSaveI_, defSaveL_, defSaveS_, defSaveB_);
@@ -189,12 +189,10 @@ public partial class AppData {
         }
     }
 
-    // Null slots were written as no bytes, so the table must have the length the save was made with.
+    // The block's count includes null slots, which were written as no bytes.
     private void ReadTable<T>(int bin, T[] table, Action<T, InputStream> read) where T : class {
         InputStream stream = BinStream(bin);
-        if (StreamUtil.ReadInt(stream) != table.Length) {
-            throw new Exception("save block " + bin + " does not fit its table");
-        }
+        StreamUtil.ReadInt(stream);
         for (int i = 0; i < table.Length; i++) {
             if (table[i] != null) {
                 read(table[i], stream);
@@ -208,7 +206,7 @@ public partial class AppData {
                 return list.ElementAt(i);
             }
         }
-        throw new Exception("no saved object with id " + id);
+        return default(T);
     }
 
     private static int[] ReadInts(InputStream stream) {

@@ -34,10 +34,6 @@ public class SecureString {
     public string Get() {
         return value_;
     }
-
-    public void Set(string value) {
-        value_ = value;
-    }
 }
 
 public class SecureProperty {

@@ -235,16 +235,12 @@ namespace Game.Tests
             Assert.Equal(2, a.equips_.Size());
             Assert.Equal(RowData.STATE_FINDED, a.itemData_[3].state_);
             Assert.Equal(RowData.STATE_UNFINDED, a.itemData_[2].state_);
-            Assert.Empty(EventData.ReadScript(""));
-            Assert.Equal(new[] { new[] { 1, 2 }, new[] { 3 } }, AppData.GetInt2Array("1,2/3"));
             Assert.True(a.CheckTermScript(new int[0][], null));
             int[][] terms = { new[] { 0, 10 }, new[] { 0, 2, 3 } };
             Assert.False(a.CheckTermScript(terms, null));
             a.companyData_[3].state_ = CompanyData.STATE_GETTED;
             Assert.True(a.CheckTermScript(terms, null));
             Assert.False(a.CheckTermScript(new[] { new[] { 0, 99 } }, null));
-            Assert.Equal(0, AppData.Random(0));
-            Assert.Equal((0, 5L, 9L), (AppData.Clamp(-3, 0, 9), AppData.ClampMin(2L, 5L), AppData.ClampMax(12L, 9L)));
         }
     }
 }

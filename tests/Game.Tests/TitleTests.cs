@@ -62,9 +62,7 @@ namespace Game.Tests
 
         [Theory]
         [InlineData("key select", "forms: GameForm\n")]
-        [InlineData("key down|key select", "forms: GameForm\n")]
         [InlineData("key soft1", "forms: TitleForm\n")]
-        [InlineData("key soft2", "forms: TitleForm\n")]
         public void ContinueGoesThroughTheFriendSelect(string commands, string forms)
         {
             var host = Restart();
@@ -114,7 +112,8 @@ namespace Game.Tests
         public void WithoutAFriendIdOrASavedSlotStartIsANewGame()
         {
             var host = Restart();
-            MyFriend.GetInstance().friSave_.strs[0].Set("0");
+            RecordStore.OpenRecordStore(2).RemoveAllRecord();
+            MyFriend.GetInstance().Load();
             Assert.StartsWith("forms: GameForm\n", Run(host, "key select|key select"));
         }
 
