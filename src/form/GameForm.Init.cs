@@ -1,4 +1,3 @@
-using kairo.unity.ui;
 using main;
 
 namespace form {
@@ -18,11 +17,6 @@ namespace form {
             apdat_ = AppData.GetInstance();
             SetCursor(apdat_.save_.ints[(int)SAVE_INT.CURSOR_X], apdat_.save_.ints[(int)SAVE_INT.CURSOR_Y]);
             return true;
-        }
-
-        public override void Draw(Graphics g) {
-            base.Draw(g);
-            g.DrawString("camera " + camX_ + "," + camY_, 2, 2);
         }
     }
 }

@@ -1,6 +1,5 @@
 using kairo.unity.form;
 using kairo.unity.ui;
-using kairo.unity.surface.view;
 
 namespace form
 {
@@ -52,17 +51,6 @@ namespace form
 			if (canvas.CheckKeyPulse(Canvas.KEY_SELECT))
 			{
 				Choose(sel_);
-			}
-			return true;
-		}
-
-		public override bool OnTouchEvent(TouchEvent e)
-		{
-			int value = e.component.value;
-			if (e.type == 5 && 0 <= value && value < buttons_.Length)
-			{
-				Choose(value);
-				return false;
 			}
 			return true;
 		}

@@ -19,7 +19,6 @@ namespace game
         public float y_;
         public int overwriteScale_;
         public int flag_;
-        public int skill_;
         public Vector script_ = new Vector();
 
         public StageHuman(Human human)
@@ -55,7 +54,6 @@ namespace game
 
         public void InitSkill()
         {
-            skill_ = 0;
         }
 
         public void AddCommandState(Vector script, int state)

@@ -1,4 +1,3 @@
-using System;
 using data;
 using java.io;
 using kairo.unity.util;
@@ -15,13 +14,11 @@ namespace game
             SLOT_STEP = 16,
             BAR_MARGIN = 16;
 
-        public Human target_;
         public StageData stage_;
         public bool kyodaika_;
 
         public StageMap(Human target)
         {
-            target_ = target;
         }
 
         public void LoadMap()
@@ -31,21 +28,19 @@ namespace game
 
         public void Setup()
         {
-            kyodaika_ = stage_ != null && stage_.Check(StageData.FLAG_KYODAIKA);
+            kyodaika_ = stage_.Check(StageData.FLAG_KYODAIKA);
         }
 
-        // Each index owns one slot whatever the others' state; indexes past the count take the last slot.
+        // Each index owns one slot whatever the others' state.
         public static float[] GetResidentPos(int index, int num)
         {
-            int i = Math.Max(0, Math.Min(index, num - 1));
-            return new float[] { SLOT_LEFT + i * SLOT_SPAN, SLOT_TOP + (i % 2) * SLOT_STEP };
+            return new float[] { SLOT_LEFT + index * SLOT_SPAN, SLOT_TOP + (index % 2) * SLOT_STEP };
         }
 
         // The slots share out the width left of the side bar, on a line just above the bottom bar.
         public float[] GetResidentPosKyodaika(int left, int bottom, int index, int num)
         {
-            int i = Math.Max(0, Math.Min(index, num - 1));
-            return new float[] { left * (2 * i + 1) / (2 * num), bottom - BAR_MARGIN };
+            return new float[] { left * (2 * index + 1) / (2 * num), bottom - BAR_MARGIN };
         }
 
         public void Serialize(OutputStream os)

@@ -134,7 +134,7 @@ public partial class AppData {
     /// <summary>The cost of every owned chip model piece (haveChipModels_ counts them by id).</summary>
     public int GetTotalBuildingCost() {
         int cost = 0;
-        for (int i = 0; haveChipModels_ != null && i < haveChipModels_.Length && i < chipModels_.Length; i++) {
+        for (int i = 0; i < haveChipModels_.Length; i++) {
             if (chipModels_[i] != null && haveChipModels_[i] > 0) {
                 cost += chipModels_[i].cost_ * haveChipModels_[i];
             }
@@ -188,9 +188,6 @@ public partial class AppData {
             string explain = "が手に入る！";
             switch (scr[0]) {
             case 10:
-                if (haveChipModels_ == null || haveChipModels_.Length < chipModels_.Length) {
-                    Array.Resize(ref haveChipModels_, chipModels_.Length);
-                }
                 haveChipModels_[id]++;
                 chipModels_[id].new_ = true;
                 name = chipModels_[id].name_;

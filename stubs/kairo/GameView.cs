@@ -25,7 +25,7 @@ public class GameView {
 
     private static int Size(string name) {
         int v;
-        return int.TryParse(Environment.GetEnvironmentVariable(name), out v) && v > 0 ? v : 240;
+        return int.TryParse(Environment.GetEnvironmentVariable(name), out v) ? v : 240;
     }
 }
 

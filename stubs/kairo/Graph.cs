@@ -5,7 +5,7 @@ public class Graph {
     public static int Easing(int start, int end, int max, int now, int type) { return (int)Easing((long)start, end, max, now, type); }
 
     public static long Easing(long start, long end, int max, int now, int type) {
-        if (max <= 0 || now >= max) {
+        if (now >= max) {
             return end;
         }
         if (now <= 0) {

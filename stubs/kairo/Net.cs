@@ -10,9 +10,7 @@ public class FriendServer {
 
     // A new friend ID for the player.
     public long Regist(string name) {
-        lock (random_) {
-            return random_.Next(10000000, 1000000000);
-        }
+        return random_.Next(10000000, 1000000000);
     }
 
     public string[] GetFriendNames() { return new[] { "たろう", "はなこ", "ごんべえ" }; }

@@ -53,17 +53,15 @@ public class Property {
         return os.ToByteArray();
     }
 
-    // Each array is its count (-1 for null) and its values.
+    // Each array is its count and its values.
     private void Write(OutputStream os) {
         StreamUtil.WriteInt(os, pros.Length);
         foreach (Property p in pros) {
             p.Write(os);
         }
-        StreamUtil.WriteInt(os, ints == null ? -1 : ints.Length);
-        if (ints != null) {
-            foreach (int v in ints) {
-                StreamUtil.WriteInt(os, v);
-            }
+        StreamUtil.WriteInt(os, ints.Length);
+        foreach (int v in ints) {
+            StreamUtil.WriteInt(os, v);
         }
         StreamUtil.WriteInt(os, lngs.Length);
         foreach (long v in lngs) {
@@ -88,9 +86,8 @@ public class Property {
         for (int i = 0; i < p.pros.Length; i++) {
             p.pros[i] = Read(s);
         }
-        int n = StreamUtil.ReadInt(s);
-        p.ints = n < 0 ? null : new int[n];
-        for (int i = 0; i < n; i++) {
+        p.ints = new int[Count(s)];
+        for (int i = 0; i < p.ints.Length; i++) {
             p.ints[i] = StreamUtil.ReadInt(s);
         }
         p.lngs = new long[Count(s)];
@@ -113,7 +110,7 @@ public class Property {
 
     private static int Count(InputStream s) {
         int n = StreamUtil.ReadInt(s);
-        if (n < 0 || n > 1 << 26) {
+        if (n < 0) {
             throw new InvalidDataException("bad Property count " + n);
         }
         return n;

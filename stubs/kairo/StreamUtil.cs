@@ -10,12 +10,8 @@ public class StreamUtil {
     public static void WriteInt(OutputStream os, int v) { WriteLong(os, v, 4); }
     public static void WriteLong(OutputStream os, long v) { WriteLong(os, v, 8); }
 
-    // Length in UTF-8 bytes, then the bytes; null is length -1.
+    // Length in UTF-8 bytes, then the bytes.
     public static void WriteString(OutputStream os, string v) {
-        if (v == null) {
-            WriteInt(os, -1);
-            return;
-        }
         byte[] b = Encoding.UTF8.GetBytes(v);
         WriteInt(os, b.Length);
         foreach (byte x in b) {
@@ -30,9 +26,6 @@ public class StreamUtil {
 
     public static string ReadString(InputStream stream) {
         int n = ReadInt(stream);
-        if (n < 0) {
-            return null;
-        }
         byte[] b = new byte[n];
         for (int i = 0; i < n; i++) {
             b[i] = (byte)Next(stream);

@@ -160,7 +160,6 @@ namespace Game.Tests
         public void ExecScriptGrantsItsReward()
         {
             AppData a = NewApp();
-            a.haveChipModels_ = null;
             int equips = a.equips_.Size();
             SubForm dialog = a.companyData_[1].ExecScript();
             Assert.Equal(new[] { 0, 1, 0 }, a.haveChipModels_);

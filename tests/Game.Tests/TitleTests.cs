@@ -119,9 +119,7 @@ namespace Game.Tests
 
         [Theory]
         [InlineData("key select", "forms:\n")]
-        [InlineData("touch 3 0 5", "forms:\n")]
         [InlineData("key down|key select", "forms: TitleForm\n")]
-        [InlineData("touch 3 1 5", "forms: TitleForm\n")]
         public void ExitAsksFirst(string commands, string forms)
         {
             var host = TestSetup.Boot();
@@ -214,7 +212,8 @@ namespace Game.Tests
             var host = new Host(apdat.frmBoot_);
             Run(host, "frames 1|key select|key select");
             JThread.JoinAll(2000);
-            Assert.Contains(": camera 180,80\n", Run(host, "key select|frames 1"));
+            Assert.StartsWith("forms: GameForm\n", Run(host, "key select|frames 1"));
+            Assert.Equal((180, 80), (apdat.frmGame_.camX_, apdat.frmGame_.camY_));
         }
 
         [Theory]
