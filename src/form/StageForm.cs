@@ -203,6 +203,7 @@ namespace form
                     continue;
                 }
 				float[] pos = game.StageMap.GetResidentPos( i, apdat_.battleResidents_.Size() );
+                sh.overwriteScale_ = 0;
                 if (apdat_.stageMap_.kyodaika_) {
                     int left = GetSideBarLeft();
                     int bottom = GetBottomBarTop();

@@ -1,4 +1,5 @@
 using data;
+using form;
 using java.io;
 using kairo.unity.util;
 using main;
@@ -8,7 +9,7 @@ namespace game
     public class StageMap
     {
         private const int
-            SLOT_LEFT = 40,
+            SLOT_LEFT = 20,
             SLOT_SPAN = 30,
             SLOT_TOP = 160,
             SLOT_STEP = 16,
@@ -31,16 +32,17 @@ namespace game
             kyodaika_ = stage_.Check(StageData.FLAG_KYODAIKA);
         }
 
-        // Each index owns one slot whatever the others' state.
+        // Positions are on the stage; StageForm.Init sets camX_ to -VIEW_W/2, where the screen's left
+        // edge then stands. Each index owns one slot whatever the others' state.
         public static float[] GetResidentPos(int index, int num)
         {
-            return new float[] { SLOT_LEFT + index * SLOT_SPAN, SLOT_TOP + (index % 2) * SLOT_STEP };
+            return new float[] { SLOT_LEFT + index * SLOT_SPAN - StageForm.VIEW_W / 2, SLOT_TOP + (index % 2) * SLOT_STEP };
         }
 
-        // The slots share out the width left of the side bar, on a line just above the bottom bar.
+        // The slots share out the screen width left of the side bar, on a line just above the bottom bar.
         public float[] GetResidentPosKyodaika(int left, int bottom, int index, int num)
         {
-            return new float[] { left * (2 * index + 1) / (2 * num), bottom - BAR_MARGIN };
+            return new float[] { left * (2 * index + 1) / (2 * num) - StageForm.VIEW_W / 2, bottom - BAR_MARGIN };
         }
 
         public void Serialize(OutputStream os)

@@ -91,8 +91,8 @@ public partial class AppData {
     }
 
     /// <summary>
-    /// Reads back what OnSaveGame wrote, block by block. Throws when the record is missing or
-    /// is not a Property.
+    /// Reads back what OnSaveGame wrote, block by block, over the tables as NewData leaves them.
+    /// Throws when the record is missing or is not a Property.
     /// </summary>
     public void LoadGame(int slot, bool backup) {
         Property save = new Property(defSaveP_, defSaveI_, defSaveL_, defSaveS_, defSaveB_);
@@ -100,6 +100,7 @@ public partial class AppData {
         save_ = save;
         currentSaveSlot_ = slot;
         eventNum_ = save_.pros[0].ints;
+        NewData();
         NewVariable();
         strTable_ = new Vector();
         ReadList(1, s => strTable_.AddElement(StreamUtil.ReadString(s)));

@@ -19,21 +19,21 @@ public class JThread {
         }
     }
 
-    // Waits up to ms in all for every started thread to end.
-    public static void JoinAll(int ms) {
+    // Waits up to ms in all for every started thread to end; true when none is left running.
+    public static bool JoinAll(int ms) {
         DateTime end = DateTime.UtcNow.AddMilliseconds(ms);
         while (true) {
             Thread t;
             lock (started_) {
                 started_.RemoveAll(x => !x.IsAlive);
                 if (started_.Count == 0) {
-                    return;
+                    return true;
                 }
                 t = started_[0];
             }
             TimeSpan left = end - DateTime.UtcNow;
             if (left <= TimeSpan.Zero || !t.Join(left)) {
-                return;
+                return false;
             }
         }
     }

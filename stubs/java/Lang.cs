@@ -19,8 +19,9 @@ public class JRuntime {
     private static readonly JRuntime instance_ = new JRuntime();
 
     public static JRuntime GetRuntime() { return instance_; }
-    public long TotalMemory() { return Math.Max(GC.GetGCMemoryInfo().TotalCommittedBytes, GC.GetTotalMemory(false)); }
-    public long FreeMemory() { return Math.Max(0, TotalMemory() - GC.GetTotalMemory(false)); }
+    // The heap the GC may grow to, and what of it is not in use.
+    public long TotalMemory() { return GC.GetGCMemoryInfo().TotalAvailableMemoryBytes; }
+    public long FreeMemory() { return TotalMemory() - GC.GetTotalMemory(false); }
 }
 
 public class JSystem {

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Threading;
+using java.lang;
 using kairo.unity.form;
 using kairo.unity.sound;
 using kairo.unity.surface;
@@ -72,7 +73,12 @@ public class Host {
                 Frames(0, 1);
                 break;
             case "wait":
-                Thread.Sleep(int.Parse(a[1]));
+                int ms = int.Parse(a[1]);
+                if (JThread.JoinAll(0)) {
+                    Thread.Sleep(ms);
+                } else {
+                    JThread.JoinAll(ms);
+                }
                 break;
             case "quit":
                 ended_ = true;
@@ -101,7 +107,8 @@ public class Host {
         foreach (FormBase f in fm.GetForms()) {
             names.Add(f.GetType().Name);
         }
-        ended_ |= names.Count == 0;
+        // A background thread may empty the stack before it pushes its own form.
+        ended_ |= names.Count == 0 && JThread.JoinAll(0);
         var sb = new StringBuilder(("forms: " + string.Join(" > ", names)).TrimEnd()).Append('\n');
         if (fm.LastGraphics != null) {
             foreach (string t in fm.LastGraphics.texts_) {

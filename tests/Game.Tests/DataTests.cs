@@ -83,6 +83,17 @@ namespace Game.Tests
             Assert.Null(normal.GetEnemyItem(1, 100));
             Assert.All(normal.GetEnemyList()[0], e => Assert.Null(e));
             Assert.Null(a.stageData_[4].GetBossItem(0, 0));
+            // Every stage's picks and drops run, with a bonus that makes every roll drop.
+            foreach (StageData s in a.stageData_) {
+                for (int i = 0; s != null && i < s.enemyScript_.Length; i++) {
+                    s.GetEnemyEquips(i);
+                    s.GetEnemyItem(i, 100);
+                }
+                for (int i = 0; s != null && i < s.bossScript_.Length; i++) {
+                    s.GetBossEquips(i);
+                    s.GetBossItem(i, 100);
+                }
+            }
         }
 
         [Fact]

@@ -32,6 +32,10 @@ namespace Game.Tests
 
         private static StageData FirstStage(AppData app) => app.stageData_.First(s => s != null);
 
+        // Tables whose state the save does not hold.
+        private static int[] UnsavedStates(AppData app) => new[] {
+            app.stageGroupData_[0].state_, app.koseiData_[0].state_, app.mapData_[0].state_, app.rouletteData_[0].state_ };
+
         [Fact]
         public void NewGameResetsTablesAndSavesTheSlot()
         {
@@ -64,6 +68,7 @@ namespace Game.Tests
         public void SaveLoadSaveGivesTheSameRecord()
         {
             AppData app = NewApp();
+            int[] fresh = UnsavedStates(app);
             var sword = new Equip(app.equipData_[0]) { level_ = 4 };
             var armor = new Equip(app.equipData_[1]) { level_ = 2 };
             app.equips_.AddElement(sword);
@@ -97,7 +102,9 @@ namespace Game.Tests
             byte[] saved = Record(1);
 
             app.NewGame(1, "Other");
+            app.stageGroupData_[0].state_ = app.koseiData_[0].state_ = app.mapData_[0].state_ = app.rouletteData_[0].state_ = 3;
             app.LoadGame(0);
+            Assert.Equal(fresh, UnsavedStates(app));
             Assert.Equal(0, app.currentSaveSlot_);
             Assert.Equal(4321, app.GetMoney());
             int n = app.equips_.Size();

@@ -13,25 +13,48 @@ namespace Game.Tests
 {
     public class StageTests
     {
-        // Three residents made from staff members, the second fallen; returns the initialised stage form.
-        private static StageForm StartStage(bool kyodaika)
+        // num residents made from staff members, the second (of two or more) fallen; returns the initialised stage form.
+        private static StageForm StartStage(bool kyodaika, int num = 3)
         {
             TestSetup.Boot();
             AppData apdat = AppData.GetInstance();
-            apdat.currentStage_ = apdat.stageData_.First(s => s != null && s.Check(StageData.FLAG_KYODAIKA) == kyodaika);
             apdat.battleResidents_ = new Vector<StageHuman>();
-            for (int i = 0; i < 3; i++) {
+            for (int i = 0; i < num; i++) {
                 apdat.battleResidents_.AddElement(new StageHuman(new Human(i)));
             }
-            apdat.battleResidents_.ElementAt(1).hp_ = 0;
+            if (num > 1) {
+                apdat.battleResidents_.ElementAt(1).hp_ = 0;
+            }
+            return Restage(kyodaika);
+        }
+
+        // The next stage for the same residents.
+        private static StageForm Restage(bool kyodaika)
+        {
+            AppData apdat = AppData.GetInstance();
+            apdat.currentStage_ = apdat.stageData_.First(s => s != null && s.Check(StageData.FLAG_KYODAIKA) == kyodaika);
             var form = new StageForm();
             FormManager.GetInstance().Push(form);
             return form;
         }
 
+        // For one to five residents, every survivor stands on the screen left of the side bar and above the bottom bar.
+        private static void AssertSurvivorsOnScreen(bool kyodaika)
+        {
+            for (int num = 1; num <= 5; num++) {
+                StageForm form = StartStage(kyodaika, num);
+                foreach (StageHuman sh in Enumerable.Range(0, num).Select(AppData.GetInstance().battleResidents_.ElementAt).Where(h => h.GetHp() > 0)) {
+                    Assert.InRange(sh.x_ - form.camX_, 0, form.GetSideBarLeft() - 1);
+                    Assert.InRange(sh.y_ - form.camY_, 0, form.GetBottomBarTop() - 1);
+                }
+                form.Close();
+            }
+        }
+
         [Fact]
         public void InitPlacesSurvivorsInTheirSlotsAndLeavesTheFallen()
         {
+            AssertSurvivorsOnScreen(false);
             StageForm form = StartStage(false);
             AppData apdat = AppData.GetInstance();
             Assert.False(apdat.stageMap_.kyodaika_);
@@ -45,7 +68,6 @@ namespace Game.Tests
 
             foreach (int i in new[] { 0, 2 }) {
                 StageHuman sh = apdat.battleResidents_.ElementAt(i);
-                Assert.Equal(StageMap.GetResidentPos(i, 3), new[] { sh.x_, sh.y_ });
                 Assert.Equal(100, sh.GetScale());
                 Assert.Equal(3, sh.script_.Size());
                 Assert.Equal(new[] { StageHuman.CMD_STATE, 2 }, (int[])sh.script_.ElementAt(0));
@@ -53,7 +75,9 @@ namespace Game.Tests
                 Assert.Equal(new[] { StageHuman.CMD_STATE, 2 }, (int[])sh.script_.ElementAt(2));
                 Assert.NotEqual(0, sh.flag_ & 1024);
             }
-            Assert.NotEqual(StageMap.GetResidentPos(0, 3), StageMap.GetResidentPos(2, 3));
+            StageHuman first = apdat.battleResidents_.ElementAt(0);
+            StageHuman third = apdat.battleResidents_.ElementAt(2);
+            Assert.NotEqual((first.x_, first.y_), (third.x_, third.y_));
 
             Assert.Equal(StageForm.STATE_FEED_IN, form.state_);
             Assert.Equal(form.GetCameraLeft(), form.camX_);
@@ -65,14 +89,13 @@ namespace Game.Tests
         [Fact]
         public void GiantStagePlacesSurvivorsInsideTheBarsAtHalfScale()
         {
+            AssertSurvivorsOnScreen(true);
             StageForm form = StartStage(true);
             AppData apdat = AppData.GetInstance();
             Assert.True(apdat.stageMap_.kyodaika_);
             Assert.Equal(6, apdat.battleResidents_.ElementAt(1).state_);
             foreach (int i in new[] { 0, 2 }) {
                 StageHuman sh = apdat.battleResidents_.ElementAt(i);
-                Assert.InRange(sh.x_, 0, form.GetSideBarLeft() - 1);
-                Assert.InRange(sh.y_, 0, form.GetBottomBarTop() - 1);
                 Assert.Equal(50, sh.overwriteScale_);
             }
 
@@ -90,6 +113,10 @@ namespace Game.Tests
             StageHuman saved = apdat.battleResidents_.ElementAt(2);
             Assert.Equal((saved.id_, saved.hp_, saved.x_, saved.y_, 50), (back.id_, back.hp_, back.x_, back.y_, back.overwriteScale_));
             form.Close();
+
+            // A normal stage after the giant one draws the same members at their own scale.
+            Restage(false).Close();
+            Assert.Equal(0, saved.overwriteScale_);
         }
     }
 }

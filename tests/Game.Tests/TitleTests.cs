@@ -1,5 +1,4 @@
 using System;
-using java.lang;
 using kairo.common.cfg;
 using kairo.unity;
 using kairo.unity.io;
@@ -68,7 +67,7 @@ namespace Game.Tests
             var host = Restart();
             host.Execute("key select");
             string o = host.Execute("key select");
-            JThread.JoinAll(2000);
+            host.Execute("wait 2000");
             Assert.StartsWith("forms: TitleForm > FriendForm\n", o);
             Assert.Contains(": >たろう\n", o);
             Assert.StartsWith(forms, Run(host, commands + "|frames 1"));
@@ -81,8 +80,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SERVER_DOWN", "1");
             try
             {
-                Run(host, "key select|key select");
-                JThread.JoinAll(2000);
+                Run(host, "key select|key select|wait 2000");
+                Assert.False(host.ended_);
                 string o = host.Execute("frames 1");
                 Assert.StartsWith("forms: SubForm\n", o);
                 Assert.Contains(": 通信を許可し電波状態を確認して下さい。\n", o);
@@ -100,9 +99,7 @@ namespace Game.Tests
         {
             var host = Restart();
             RecordStore.OpenRecordStore(0).WriteRecord(1, new byte[] { 1, 2, 3 });
-            Run(host, "key select|key select");
-            JThread.JoinAll(2000);
-            string o = host.Execute("frames 1");
+            string o = Run(host, "key select|key select|wait 2000|frames 1");
             Assert.StartsWith("forms: TitleForm > SubForm\n", o);
             Assert.Contains(": ロードに失敗しました\n", o);
             Assert.StartsWith("forms: TitleForm\n", host.Execute("key select"));
@@ -210,9 +207,7 @@ namespace Game.Tests
             apdat.save_.ints[(int)SAVE_INT.CURSOR_Y] = 200;
             apdat.OnSaveGame();
             var host = new Host(apdat.frmBoot_);
-            Run(host, "frames 1|key select|key select");
-            JThread.JoinAll(2000);
-            Assert.StartsWith("forms: GameForm\n", Run(host, "key select|frames 1"));
+            Assert.StartsWith("forms: GameForm\n", Run(host, "frames 1|key select|key select|wait 2000|key select|frames 1"));
             Assert.Equal((180, 80), (apdat.frmGame_.camX_, apdat.frmGame_.camY_));
         }
 
