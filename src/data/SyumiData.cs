@@ -65,6 +65,7 @@ namespace data
 				ChangeState(STATE_FINDED);
 			}
 			this.level_ = 1;
+			this.num_ = 0;
 		}
 		
 		public void ChangeState(int state)

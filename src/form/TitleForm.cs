@@ -717,8 +717,11 @@ namespace form
 			{
 				ContinueGame();
 
-				th_ = new JThread(this);
-				th_.Start();	
+				if (apdat_.save_ != null)
+				{
+					th_ = new JThread(this);
+					th_.Start();
+				}
 			}
 
 			return true;
@@ -738,9 +741,11 @@ namespace form
 					formMan_.Push(dialog_);
 					threadState_ = THSTATE_FAILURE;
 				}
+				else
+				{
+					threadState_ = THSTATE_SUCCESS;
+				}
 				th_ = null;
-			
-				threadState_ = THSTATE_SUCCESS;
 			}
 			catch (Exception e)
 			{

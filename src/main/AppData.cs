@@ -44,10 +44,10 @@ public partial class AppData : SaveRecorder {
                 sosei.NewGame();
             }
         }
-        for (int i = 0; i < syumiData_.Length; i++) {
-            SyumiData syumi = syumiData_[i];
-            if (syumi != null) {
-                syumi.NewGame();
+        for (int i = 0; i < clothData_.Length; i++) {
+            ClothData cloth = clothData_[i];
+            if (cloth != null) {
+                cloth.NewGame();
             }
         }
         for (int i = 0; i < characters_.Length; i++) {
@@ -691,8 +691,8 @@ public partial class AppData : SaveRecorder {
             // These per-slot summary fields in sysSave_ are filled before SaveSystem persists
             // them, so the slot list can show them without loading the full save.
             sysSave_.ints[6 + currentSaveSlot_] = 0;
-            sysSave_.strs[3 + currentSaveSlot_] = "" + GetMoney();
-            sysSave_.strs[2 + currentSaveSlot_] = save_.strs[0];
+            sysSave_.strs[3 + currentSaveSlot_ * 2] = "" + GetMoney();
+            sysSave_.strs[2 + currentSaveSlot_ * 2] = save_.strs[0];
             saveLine_ = 440;
             base.SaveSystem();
             saveLine_ = 450;

@@ -52,6 +52,8 @@ namespace Game.Tests
                 stage.ChangeState(3);
                 stage.clear_ = 2;
             }
+            app.clothData_[0].state_ = 2;
+            app.syumiData_[0].num_ = 5;
             app.money_ = new system.SecureLong(5);
             app.humans_.AddElement(new Human(1));
             app.currentStage_ = FirstStage(app);
@@ -102,6 +104,7 @@ namespace Game.Tests
             byte[] saved = Record(1);
 
             app.NewGame(1, "Other");
+            Assert.Equal("4321", app.sysSave_.strs[3]);
             app.stageGroupData_[0].state_ = app.koseiData_[0].state_ = app.mapData_[0].state_ = app.rouletteData_[0].state_ = 3;
             app.LoadGame(0);
             Assert.Equal(fresh, UnsavedStates(app));
