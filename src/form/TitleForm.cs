@@ -66,8 +66,8 @@ namespace form
 		private int titleFrame_;						// タイトルタイマー
 		private string[] title = { "スタート" };
 
-		private int POUND_PRESS_CNT = 0;
-		private bool STAR = false;
+		private int poundPressCount_ = 0;
+		private bool star_ = false;
 
 		private int selectSave_ = 0;
 		private int currentSave_ = 0;
@@ -138,8 +138,8 @@ namespace form
 				sp.SetMute(1, apdat_.sysSave_.ints[4] == 0);		
 				
 				
-				POUND_PRESS_CNT = 0;
-				STAR = false;
+				poundPressCount_ = 0;
+				star_ = false;
 				
 				if (Config.PRINT)
 				{
@@ -170,19 +170,19 @@ namespace form
 			// タイマー。
 			titleFrame_ = AppData.ClampMax(titleFrame_ + 1, int.MaxValue - 1);
 
-			#region ? pound
-			int lastCnt = POUND_PRESS_CNT;
-			if (canvas_.CheckKeyState(2048))
+			#region pound
+			int lastCnt = poundPressCount_;
+			if (canvas_.CheckKeyState(Canvas.KEY_POUND))
 			{
-				POUND_PRESS_CNT++;
-				if (POUND_PRESS_CNT > 80)
+				poundPressCount_++;
+				if (poundPressCount_ > 80)
 				{
 					return Push(new SpForm());
 				}
 			}
 			else
 			{
-				POUND_PRESS_CNT = 0;
+				poundPressCount_ = 0;
 			}
 			#endregion
 
@@ -193,7 +193,7 @@ namespace form
 				#region デバッグ用。
 				// #長→押したと同時に！だとデータリセット。
 				// #長を押し続けたままで！→離しだとファイルのフルセーブ。
-				if (Config.DEBUG_CMD_DEV && POUND_PRESS_CNT == 0 && 0 < lastCnt && lastCnt < 20)
+				if (Config.DEBUG_CMD_DEV && poundPressCount_ == 0 && 0 < lastCnt && lastCnt < 20)
 				{
 					if (Config.PTW == false)
 					{
@@ -237,19 +237,19 @@ namespace form
 
 				// 上下キーによって選択項目を移動。
 				const int MENU_MAX = 1;
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_UP))
 				{
 					// 一番上になんか止まってないで一番下につながるようにしたよん
 					selMenu_ = (selMenu_ - 1 + MENU_MAX) % MENU_MAX;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_DOWN))
 				{
 					// 一番下になんか止まってないで一番上につながるようにしたよん
 					selMenu_ = (selMenu_ + 1 + MENU_MAX) % MENU_MAX;
 				}
 				
 				// フレンド選択フォーム復帰。
-				if (friendForm_ != null && friendForm_.type_ == 16)
+				if (friendForm_ != null && friendForm_.type_ == system.form.FriendForm.TYPE_SELECT)
 				{
 					if (friendForm_.result_ != -1)
 					{
@@ -295,7 +295,7 @@ namespace form
 					Canvas.OpenBrowser(Config.URL_SITE);
 					return true;
 				}
-				else if (canvas_.CheckKeyPulse(1048576))
+				else if (canvas_.CheckKeyPulse(Canvas.KEY_SELECT))
 				{
 					if (!_finishTitleAnim)
 					{
@@ -332,7 +332,7 @@ namespace form
 					return;				
 				}
 				// フレンド選択へ。
-				friendForm_ = new system.form.FriendForm(16);
+				friendForm_ = new system.form.FriendForm(system.form.FriendForm.TYPE_SELECT);
 				Push(friendForm_);
 			}
 			else
@@ -382,11 +382,11 @@ namespace form
 				for (var j = 0; j < view_.GetGameWidth(); j += 104)
 				{
 					var xx = 240 * i - draw_/2 % 240;
-					resTitle_.seb[0].DrawFrame(g, view_.GetGameWidth()/2, xx,
+					resTitle_.seb[RESTITLE_SEB_BACK].DrawFrame(g, view_.GetGameWidth()/2, xx,
 											resTitle_.img, 0, -1);
 
 					var yy = 240 * i - draw_*2 % 240;
-					resTitle_.seb[2].DrawFrame(g, j, yy,
+					resTitle_.seb[RESTITLE_SEB_STAR].DrawFrame(g, j, yy,
 											resTitle_.img, 0, -1);
 				}
 			}
@@ -405,7 +405,7 @@ namespace form
 				}
 
 				apdat_.DrawSebScale2(g, view_.GetGameWidth()/2, y,
-					resTitle_.seb[3], 0, 50, null, null);
+					resTitle_.seb[RESTITLE_SEB_TITLE], 0, 50, null, null);
 				
 				if (y == 10)
 					_finishTitleAnim = true;
@@ -489,7 +489,7 @@ namespace form
 				}
 			}
 
-			if (STAR)
+			if (star_)
 			{
 				g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
 				g.DrawString(LT("☆"), 2, 16);
@@ -503,9 +503,9 @@ namespace form
 							 	Graphics.GetColorOfRGB(0, 0, 0), 4);
 			}
 
-			resEvents_.seb[6].DrawFrame(g, view_.GetGameWidth()/2, view_.GetGameHeight()-4, resEvents_.img, 0, -1);
+			resEvents_.seb[RESEVENT_SEB_TV05].DrawFrame(g, view_.GetGameWidth()/2, view_.GetGameHeight()-4, resEvents_.img, 0, -1);
 			if(frame>0)
-				resEvents_.seb[7].DrawFrame(g, view_.GetGameWidth()/2+142, view_.GetGameHeight()-5, resEvents_.img, 0, -1);
+				resEvents_.seb[RESEVENT_SEB_TV06].DrawFrame(g, view_.GetGameWidth()/2+142, view_.GetGameHeight()-5, resEvents_.img, 0, -1);
 
 			apdat_.DrawSoftMenu(g, canvas_.GetSoftLabelL(), canvas_.GetSoftLabelR());
 			
