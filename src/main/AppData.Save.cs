@@ -9,19 +9,13 @@ using data;
 using system;
 
 public partial class AppData {
-    public const int RESCOM_SEB_STR_RAIVAL = 180;
-    public const int RESCOM_SEB_FUKIDASHI_ICON_A = 220;
-    public const int RESCOM_SEB_SWEAT = 230;
-    public const int FRAME_TIME = 240;
-    public const int EVENT_STAGE_CLEAR_1_1 = 400;
-
     public const int defSaveP_ = 1;
     public const int defSaveI_ = 50;
     public const int defSaveL_ = 9;
     public const int defSaveS_ = 4;
     public const int defSaveB_ = 37;
     private const int START_MONEY = 1000;
-    // Indexed by event id; the stage clear events start at EVENT_STAGE_CLEAR_1_1.
+    // eventNum_ is indexed by event id.
     private const int EVENT_NUM = 512;
 
     public SecureLong money_;

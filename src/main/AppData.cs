@@ -39,9 +39,9 @@ public partial class AppData : SaveRecorder {
             }
         }
         for (int i = 0; i < koseiData_.Length; i++) {
-            KoseiData sosei = koseiData_[i];
-            if (sosei != null) {
-                sosei.NewGame();
+            KoseiData kosei = koseiData_[i];
+            if (kosei != null) {
+                kosei.NewGame();
             }
         }
         for (int i = 0; i < clothData_.Length; i++) {
@@ -444,7 +444,7 @@ public partial class AppData : SaveRecorder {
             }
             save_.bins[18] = deos.ToByteArray();
             deos.Close();
-            saveLine_ = RESCOM_SEB_STR_RAIVAL;
+            saveLine_ = 180;
             deos = new java.io.ByteArrayOutputStream();
             StreamUtil.WriteInt(deos, teamPatrolData_.Length);
             for(int i = 0; i < teamPatrolData_.Length; i++) {
@@ -488,23 +488,23 @@ public partial class AppData : SaveRecorder {
             }
             save_.bins[22] = deos.ToByteArray();
             deos.Close();
-            saveLine_ = RESCOM_SEB_FUKIDASHI_ICON_A;
+            saveLine_ = 220;
             deos = new java.io.ByteArrayOutputStream();
             // Unlike the tables, every element here is serialized with no null check, so a null
             // entry would throw and abort the save.
             StreamUtil.WriteInt(deos, equips_.Size());
             for(int i = 0; i < equips_.Size(); i++) {
-                Equip equip = equips_.ElementAt(i) as Equip;
+                Equip equip = equips_.ElementAt(i);
                 equip.Serialize(deos);
             }
             save_.bins[25] = deos.ToByteArray();
             deos.Close();
-            saveLine_ = RESCOM_SEB_SWEAT;
+            saveLine_ = 230;
             deos = new java.io.ByteArrayOutputStream();
             SerializeHumans(deos, humans_);
             save_.bins[23] = deos.ToByteArray();
             deos.Close();
-            saveLine_ = FRAME_TIME;
+            saveLine_ = 240;
             deos = new java.io.ByteArrayOutputStream();
             scene_.Serialize(deos);
             save_.bins[24] = deos.ToByteArray();
@@ -526,7 +526,7 @@ public partial class AppData : SaveRecorder {
             } else {
                 StreamUtil.WriteInt(deos, battleHumans_.Size());
                 for(int i = 0; i < battleHumans_.Size(); i++) {
-                    StageHuman human = battleHumans_.ElementAt(i) as StageHuman;
+                    StageHuman human = battleHumans_.ElementAt(i);
                     human.Serialize(deos);
                 }
             }
@@ -539,7 +539,7 @@ public partial class AppData : SaveRecorder {
             } else {
                 StreamUtil.WriteInt(deos, battleResidents_.Size());
                 for(int i = 0; i < battleResidents_.Size(); i++) {
-                    StageHuman resident = battleResidents_.ElementAt(i) as StageHuman;
+                    StageHuman resident = battleResidents_.ElementAt(i);
                     // Only resident ids are stored, not the full StageHuman data.
                     StreamUtil.WriteInt(deos, resident.id_);
                 }
@@ -555,7 +555,7 @@ public partial class AppData : SaveRecorder {
                 Vector<Human> residents = editResidents_[i];
                 StreamUtil.WriteInt(deos, residents.Size());
                 for(int j = 0; j < residents.Size(); j++) {
-                    Human resident = residents.ElementAt(j) as Human;
+                    Human resident = residents.ElementAt(j);
                     StreamUtil.WriteInt(deos, resident.id_);
                 }
             }
@@ -588,7 +588,7 @@ public partial class AppData : SaveRecorder {
             deos = new java.io.ByteArrayOutputStream();
             StreamUtil.WriteInt(deos, treasures_.Size());
             for(int i = 0; i < treasures_.Size(); i++) {
-                Treasure tre = treasures_.ElementAt(i) as Treasure;
+                Treasure tre = treasures_.ElementAt(i);
                 tre.Serialize(deos);
             }
             save_.bins[32] = deos.ToByteArray();
@@ -597,7 +597,7 @@ public partial class AppData : SaveRecorder {
             deos = new java.io.ByteArrayOutputStream();
             StreamUtil.WriteInt(deos, reward_equip_list_.Size());
             for(int i = 0; i < reward_equip_list_.Size(); i++) {
-                int[] ints = reward_equip_list_.ElementAt(i) as int[];
+                int[] ints = reward_equip_list_.ElementAt(i);
                 StreamUtil.WriteInt(deos, ints.Length);
                 for(int j = 0; j < ints.Length; j++) {
                     StreamUtil.WriteInt(deos, ints[j]);
@@ -609,7 +609,7 @@ public partial class AppData : SaveRecorder {
             deos = new java.io.ByteArrayOutputStream();
             StreamUtil.WriteInt(deos, reward_sennou_list_.Size());
             for(int i = 0; i < reward_sennou_list_.Size(); i++) {
-                int[] ints = reward_sennou_list_.ElementAt(i) as int[];
+                int[] ints = reward_sennou_list_.ElementAt(i);
                 StreamUtil.WriteInt(deos, ints.Length);
                 for(int j = 0; j < ints.Length; j++) {
                     StreamUtil.WriteInt(deos, ints[j]);
@@ -621,7 +621,7 @@ public partial class AppData : SaveRecorder {
             deos = new java.io.ByteArrayOutputStream();
             StreamUtil.WriteInt(deos, reward_kaizou_list_.Size());
             for(int i = 0; i < reward_kaizou_list_.Size(); i++) {
-                int[] ints = reward_kaizou_list_.ElementAt(i) as int[];
+                int[] ints = reward_kaizou_list_.ElementAt(i);
                 StreamUtil.WriteInt(deos, ints.Length);
                 for(int j = 0; j < ints.Length; j++) {
                     StreamUtil.WriteInt(deos, ints[j]);
@@ -635,7 +635,7 @@ public partial class AppData : SaveRecorder {
             // as its length followed by its values.
             StreamUtil.WriteInt(deos, battleBonusLog_.Length);
             for(int i = 0; i < battleBonusLog_.Length; i++) {
-                Vector<object> battleBonusLog = (Vector<object>)battleBonusLog_[i];
+                Vector<object> battleBonusLog = battleBonusLog_[i];
                 StreamUtil.WriteInt(deos, battleBonusLog.Size());
                 for(int j = 0; j < battleBonusLog.Size(); j++) {
                     int[] bonusLog = (int[])battleBonusLog.ElementAt(j);
@@ -651,18 +651,18 @@ public partial class AppData : SaveRecorder {
             save_.bins[3] = IntToByteArray(haveChipModels_);
             saveLine_ = 370;
             deos = new java.io.ByteArrayOutputStream();
-            StreamUtil.WriteInt(deos, ((Vector<object>)delayEvents_).Size());
-            for(int i = 0; i < ((Vector<object>)delayEvents_).Size(); i++) {
-                DelayEvent ev = (DelayEvent)((Vector<object>)delayEvents_).ElementAt(i);
+            StreamUtil.WriteInt(deos, delayEvents_.Size());
+            for(int i = 0; i < delayEvents_.Size(); i++) {
+                DelayEvent ev = (DelayEvent)delayEvents_.ElementAt(i);
                 ev.Serialize(deos);
             }
             save_.bins[2] = deos.ToByteArray();
             deos.Close();
             saveLine_ = 380;
             deos = new java.io.ByteArrayOutputStream();
-            StreamUtil.WriteInt(deos, ((Vector<object>)strTable_).Size());
-            for(int i = 0; i < ((Vector<object>)strTable_).Size(); i++) {
-                StreamUtil.WriteString(deos, (string)((Vector<object>)strTable_).ElementAt(i));
+            StreamUtil.WriteInt(deos, strTable_.Size());
+            for(int i = 0; i < strTable_.Size(); i++) {
+                StreamUtil.WriteString(deos, (string)strTable_.ElementAt(i));
             }
             save_.bins[1] = deos.ToByteArray();
             deos.Close();
@@ -674,7 +674,7 @@ public partial class AppData : SaveRecorder {
             } else {
                 save_.ints[42] = -1;
             }
-            saveLine_ = EVENT_STAGE_CLEAR_1_1;
+            saveLine_ = 400;
             BririlinService ks = BririlinService.GetInstance();
             // bins[0] holds what BririlinService.WriteGame returns.
             save_.bins[0] = ks.WriteGame();

@@ -98,7 +98,7 @@ namespace Game.Tests
             app.battleBonusLog_ = new Vector[] { new Vector() };
             app.battleBonusLog_[0].AddElement(new[] { 10, 20, 30 });
             app.haveChipModels_[0] = 3;
-            app.delayEvents_.AddElement(new DelayEvent { eventId_ = AppData.EVENT_STAGE_CLEAR_1_1, time_ = 123456789L });
+            app.delayEvents_.AddElement(new DelayEvent { eventId_ = 400, time_ = 123456789L });
             app.money_ = new system.SecureLong(4321);
             app.OnSaveGame();
             byte[] saved = Record(1);
