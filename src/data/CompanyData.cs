@@ -177,8 +177,7 @@ namespace data
 
 		public int GetEnemyShisan()
 		{
-			int shisan = enemyShisan_;
-			return shisan;
+			return enemyShisan_;
 		}
 
 		public int GetSpeed()
@@ -199,8 +198,7 @@ namespace data
 
 		public int GetEnemySpeed()
 		{
-			int speed = enemySpeed_;
-			return speed;
+			return enemySpeed_;
 		}
 
 		public int GetCompanyNum()

@@ -396,8 +396,7 @@ namespace data
 		
 		public int GetKillNum()
 		{
-			int numRand = enemyNum_;
-			return numRand;
+			return enemyNum_;
 		}
 		
 		public EquipData GetBossEquipData()
@@ -532,8 +531,7 @@ namespace data
 				Vector<ItemData> list = GetZakoItemList();
 				// The list is empty for non-boss stage types, so a successful roll there cannot
 				// pick from it.
-				ItemData item = list.ElementAt(AppData.Random(list.Size()));
-				return item;
+				return list.ElementAt(AppData.Random(list.Size()));
 			}
 			return null;
 		}

@@ -153,7 +153,7 @@ namespace data
 		{
 			java.util.Vector<StageData> list = GetAllStageDataList();
 			for (int i = 0; i < list.Size(); i++) {
-				StageData stageData = (StageData)list.ElementAt(i);
+				StageData stageData = list.ElementAt(i);
 				if (!stageData.IsClear() && !stageData.IsClearHard() && !stageData.IsClearVeryHard()) {
 					return false;
 				}
@@ -185,7 +185,7 @@ namespace data
 			if (eq.equipData_.rare_ == 0) {
 				bonusSec /= 2;
 			}
-			return (long)(bonusSec / 60 * 60);
+			return bonusSec / 60 * 60;
 		}
 		
 		public string GetName()
@@ -202,7 +202,7 @@ namespace data
 		{
 			java.util.Vector<StageData> list = GetAllStageDataList();
 			for (int i = 0; i < list.Size(); i++) {
-				StageData stageData = (StageData)list.ElementAt(i);
+				StageData stageData = list.ElementAt(i);
 				if (stageData.GetRestTime() > 0) {
 					return stageData.GetRestTime();
 				}
